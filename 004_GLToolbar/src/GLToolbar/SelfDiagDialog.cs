@@ -35,7 +35,7 @@ namespace HMI
             {
                 if (!mbUsingIAGDriver)
                 {
-                    if (iManager.Library.SUSI_EC_BOARD.EApiBoardGetValue(BootCounterItemId, out dwBoardBootCounter) == 0)
+                    if (iManager.Library.SUSI_EC_BOARD.EApiBoardGetValue(BootCounterItemId, ref dwBoardBootCounter) == 0)
                     {
                         // board doesn't support counter function, do nothing..
                     }
@@ -71,7 +71,7 @@ namespace HMI
             if (this.btnClose.Width != this.btnClose.Image.Width)
             {
                 float per = this.btnClose.Width * 100 / this.btnClose.Image.Width;
-                this.btnClose.Image = Component.CComponent.ScaleByPercent(this.btnClose.Image, per);
+                this.btnClose.Image = Class_Component.ScaleByPercent(this.btnClose.Image, per);
                 bResized = true;
             }
 
@@ -106,9 +106,9 @@ namespace HMI
             this.lblTitle.AutoSize = false;
             this.lblTitle.Width = this.Width;
             this.lblTitle.Left = 0;
-            if (Component.CComponent.InitFont())
+            if (Class_Component.InitFont())
             {
-                this.lblTitle.Font = HMI.Component.CComponent.SetFont(18.25f);
+                this.lblTitle.Font = Class_Component.SetFont(18.25f);
             }
 
             //List view

@@ -38,7 +38,7 @@ namespace HMI
       if (btnClose.Width != btnClose.Image.Width)
       {
         float w = (float)(btnClose.Width * 100 / btnClose.Image.Width);
-        btnClose.Image = Component.CComponent.ScaleByPercent(btnClose.Image, w);
+        btnClose.Image = Class_Component.ScaleByPercent(btnClose.Image, w);
         bResized = true;
       }
     }
@@ -52,7 +52,7 @@ namespace HMI
       if (btnClose.Width != btnClose.Image.Width)
       {
         float w = (float)(btnClose.Width * 100 / btnClose.Image.Width);
-        btnClose.Image = Component.CComponent.ScaleByPercent(btnClose.Image, w);
+        btnClose.Image = Class_Component.ScaleByPercent(btnClose.Image, w);
         bResized = true;
       }
 
@@ -115,8 +115,8 @@ namespace HMI
       lblTitle.Left = 0;
 
       //Loading font
-      if (Component.CComponent.InitFont())
-        lblTitle.Font = Component.CComponent.SetFont(18.25F);
+      if (Class_Component.InitFont())
+        lblTitle.Font = Class_Component.SetFont(18.25F);
 
       fbMain.Location = new System.Drawing.Point((this.Width - fbMain.Width) / 2, lblTitle.Location.Y + lblTitle.Height + CloseBtnGap);
       fbMain.BackColor = Color.FromArgb(198, 198, 198);
@@ -449,7 +449,7 @@ namespace HMI
       List<uint> xsVolt = new List<uint>();
       if (IsLmsensorReady() == true)
       {
-        Int32[] iVolt = m_Lmsensor.GetValues((uint)Advantech.Win32.Driver.Lmsensor.HW_MNTR_Class.VOLTAGE_CLASS);
+        Int32[] iVolt = m_Lmsensor.GetValues((uint)Advantech.Win32.Driver.Lmsensor.ResourceType.ResourceTypeVoltage);
 
         for (int i = 0; i < iVolt.Length; i++)
           xsVolt.Add((uint)iVolt[i]);
@@ -466,7 +466,7 @@ namespace HMI
       List<uint> xsTemp = new List<uint>();
       if (IsLmsensorReady() == true)
       {
-        Int32[] iTemp = m_Lmsensor.GetValues((uint)Advantech.Win32.Driver.Lmsensor.HW_MNTR_Class.TEMPERATURE_CLASS);
+        Int32[] iTemp = m_Lmsensor.GetValues((uint)Advantech.Win32.Driver.Lmsensor.ResourceType.ResourceTypeTemperature);
 
         for (int i = 0; i < iTemp.Length; i++)
           xsTemp.Add((uint)iTemp[i]);
@@ -498,8 +498,8 @@ namespace HMI
       m_Lmsensor.OpenDevice(@"\\.\AdvLmDev");
       if (IsLmsensorReady())
       {
-        m_VlotNameArray = m_Lmsensor.GetLabels((uint)Advantech.Win32.Driver.Lmsensor.HW_MNTR_Class.VOLTAGE_CLASS);
-        m_TptrNameArray = m_Lmsensor.GetLabels((uint)Advantech.Win32.Driver.Lmsensor.HW_MNTR_Class.TEMPERATURE_CLASS);
+        m_VlotNameArray = m_Lmsensor.GetLabels((uint)Advantech.Win32.Driver.Lmsensor.ResourceType.ResourceTypeVoltage);
+        m_TptrNameArray = m_Lmsensor.GetLabels((uint)Advantech.Win32.Driver.Lmsensor.ResourceType.ResourceTypeTemperature);
       }
     }
     #endregion Functions

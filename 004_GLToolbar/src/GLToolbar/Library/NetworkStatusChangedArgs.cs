@@ -1,0 +1,8 @@
+using System;
+
+namespace iTuner
+{
+    public class NetworkStatusChangedArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,9 @@
+#!/bin/bash
+# The start command here (Linux, Mono): builds GLToolbar, puts the stand-ins of stubs/ beside
+# GLToolbar.exe and runs it under Mono with the arguments given (on Windows: GLToolbar.exe).
+set -e
+cd "$(dirname "$0")/.."
+out=004_GLToolbar/src/GLToolbar/bin/Debug/net48/
+dotnet build -nologo -v q 004_GLToolbar/src/GLToolbar/GLToolbar.csproj >&2
+dotnet msbuild -nologo -v q stubs/stubs.targets -t:PanelPcStubs -p:OutDir="$PWD/$out" >&2
+exec mono "$out/GLToolbar.exe" "$@"
