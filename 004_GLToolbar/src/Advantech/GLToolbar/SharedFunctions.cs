@@ -698,6 +698,7 @@ namespace HMI
               TemperatureItems[i].Name = GetTemperatureName((iManager.Library.SUSI_EC_HW_MONITOR.TempList)i);
               TemperatureItems[i].Unit = "C";
               TemperatureItems[i].ID = m_uiCode;
+              VaildTempCount++;
             }
           }
         }
