@@ -13,9 +13,6 @@
 
 #define ERROR_INVALID_FUNCTION 1
 #define ERROR_FILE_NOT_FOUND 2
-#define ERROR_INVALID_HANDLE 6
-#define ERROR_INVALID_PARAMETER 87
-#define ERROR_INSUFFICIENT_BUFFER 122
 #define ERROR_MORE_DATA 234
 #define HANDLE_BASE 0x100
 #define LABEL_SIZE 64
@@ -99,7 +96,7 @@ struct panel *panel(void)
     return &board;
 }
 
-static int fail(int error)
+int fail(int error)
 {
     errno = error;
     return 0;
@@ -174,9 +171,9 @@ static int sensor_control(struct panel *p, uint32_t code, uint32_t *in, uint32_t
                           uint8_t *out, uint32_t out_size, uint32_t *returned)
 {
     if (code == ctl_code(34, 0x900, 0, 2) || code == ctl_code(34, 0x901, 0, 2)) {
-        int count = code == ctl_code(34, 0x900, 0, 2) ? 3 : 5;
+        int temps = code == ctl_code(34, 0x900, 0, 2), count = temps ? 3 : 5;
         if (out_size < count * 4u) return fail(ERROR_INSUFFICIENT_BUFFER);
-        sensor_list(p, code == ctl_code(34, 0x900, 0, 2) ? 4 : 1, (uint32_t *)out, count);
+        sensor_list(p, temps ? 4 : 1, (uint32_t *)out, count);
         *returned = count * 4;
         return 1;
     }

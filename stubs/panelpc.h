@@ -3,6 +3,9 @@
    plain-text description: $PANELPC, else panelpc.txt beside this library. */
 #include <stdint.h>
 
+#define ERROR_INVALID_HANDLE 6
+#define ERROR_INVALID_PARAMETER 87
+#define ERROR_INSUFFICIENT_BUFFER 122
 #define MAX_ITEMS 64
 #define NAME_LEN 128
 
@@ -20,3 +23,4 @@ struct panel {
 };
 
 struct panel *panel(void);
+int fail(int error);   /* sets the Windows error that Mono reads as the last error; returns FALSE */

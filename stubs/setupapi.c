@@ -6,10 +6,7 @@
 #include <strings.h>
 #include "panelpc.h"
 
-#define ERROR_INVALID_HANDLE 6
 #define ERROR_INVALID_DATA 13
-#define ERROR_INVALID_PARAMETER 87
-#define ERROR_INSUFFICIENT_BUFFER 122
 #define ERROR_NO_MORE_ITEMS 259
 #define CR_NO_SUCH_DEVNODE 13
 #define SPDRP_DEVICEDESC 0
@@ -27,17 +24,17 @@ struct devinfo_data { uint32_t size; uint8_t class_guid[16]; uint32_t devinst; v
 /* the device information sets handed out: their handles are their place here, counted from 1 */
 static struct { int used, count; uint32_t devinst[MAX_ITEMS]; } sets[MAX_SETS];
 
-static int fail(int error)
+/* the place of a set handed out, or -1 */
+static int set_index(void *set)
 {
-    errno = error;
-    return 0;
+    intptr_t s = (intptr_t)set - 1;
+    return s >= 0 && s < MAX_SETS && sets[s].used ? (int)s : -1;
 }
 
 static struct usb_device *device(void *set, struct devinfo_data *data)
 {
-    intptr_t s = (intptr_t)set - 1;
     struct panel *p = panel();
-    if (s < 0 || s >= MAX_SETS || !sets[s].used || data->devinst < 1 || data->devinst > (uint32_t)p->nusb) return 0;
+    if (set_index(set) < 0 || data->devinst < 1 || data->devinst > (uint32_t)p->nusb) return 0;
     return &p->usb[data->devinst - 1];
 }
 
@@ -60,8 +57,8 @@ void *SetupDiGetClassDevsA(int32_t class_guid, const char *enumerator, void *par
 
 int SetupDiEnumDeviceInfo(void *set, int32_t index, struct devinfo_data *data)
 {
-    intptr_t s = (intptr_t)set - 1;
-    if (s < 0 || s >= MAX_SETS || !sets[s].used) return fail(ERROR_INVALID_HANDLE);
+    int s = set_index(set);
+    if (s < 0) return fail(ERROR_INVALID_HANDLE);
     if (index < 0 || index >= sets[s].count) return fail(ERROR_NO_MORE_ITEMS);
     data->devinst = sets[s].devinst[index];
     return 1;
@@ -69,8 +66,8 @@ int SetupDiEnumDeviceInfo(void *set, int32_t index, struct devinfo_data *data)
 
 int SetupDiDestroyDeviceInfoList(void *set)
 {
-    intptr_t s = (intptr_t)set - 1;
-    if (s < 0 || s >= MAX_SETS || !sets[s].used) return fail(ERROR_INVALID_HANDLE);
+    int s = set_index(set);
+    if (s < 0) return fail(ERROR_INVALID_HANDLE);
     sets[s].used = 0;
     return 1;
 }
