@@ -86,6 +86,9 @@ namespace GLToolbar.Tests
                 Font set = (Font)Component.GetMethod("SetFont").Invoke(null, new object[] { 9f });
                 Assert.Equal("DejaVu Sans", set.FontFamily.Name);
                 Assert.Equal(9f, set.Size);
+
+                ((IDisposable)Activator.CreateInstance(Component, true)).Dispose();
+                Assert.False((bool)Component.GetField("UseFont").GetValue(null));
             }
             finally
             {

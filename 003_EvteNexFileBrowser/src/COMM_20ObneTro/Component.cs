@@ -29,13 +29,15 @@ namespace HMI
             String regPath = Application.StartupPath;
             UseFont = false;
             disposed = true;
+            if (FontCollects != null)
+                FontCollects.Dispose();
 
             try
             {
                 FontCollects = new PrivateFontCollection();
+                disposed = false;
                 FontCollects.AddFontFile(regPath + "\\font\\Segoe UI Semibold.ttf");
                 UseFont = true;
-                disposed = false;
                 return true;
             }
             catch
@@ -97,6 +99,8 @@ namespace HMI
                 {
                     if (FontCollects != null)
                         FontCollects.Dispose();
+                    FontCollects = null;
+                    UseFont = false;
                 }
                 disposed = true;
             }

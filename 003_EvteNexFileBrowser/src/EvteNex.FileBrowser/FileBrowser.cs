@@ -175,6 +175,8 @@ namespace EvteNex.FileBrowser
             String parent = Path.GetDirectoryName(path);
             if (String.IsNullOrEmpty(parent))
                 return;
+            if (upItem != null)
+                upItem.Font.Dispose();
             upItem = new ListViewItem("...");
             upItem.Font = new Font(FontFamily.GenericMonospace, 12, System.Drawing.FontStyle.Bold);
             upItem.ImageIndex = upIconIdx;
@@ -290,8 +292,10 @@ namespace EvteNex.FileBrowser
             uint iEaten = 0;
             ShellAPI.SFGAO flags = new ShellAPI.SFGAO();
 
-            ishellfolder.ParseDisplayName(IntPtr.Zero, IntPtr.Zero, sPath, ref iEaten, out m_pDirId, ref flags);
-            ishellfolder.BindToObject(m_pDirId, IntPtr.Zero, ref ShellAPI.IID_IShellFolder, out ishellParentFolder);
+            Marshal.ThrowExceptionForHR(ishellfolder.ParseDisplayName(IntPtr.Zero, IntPtr.Zero, sPath, ref iEaten, out m_pDirId, ref flags));
+            Marshal.ThrowExceptionForHR(ishellfolder.BindToObject(m_pDirId, IntPtr.Zero, ref ShellAPI.IID_IShellFolder, out ishellParentFolder));
+            Marshal.FreeCoTaskMem(m_pDirId);
+            Marshal.Release(m_pShellFolder);
 
             ArrayList aryFileName = new ArrayList();
             ShellAPI.SHCONTF dirEnumFlags = ShellAPI.SHCONTF.FOLDERS;
@@ -325,6 +329,7 @@ namespace EvteNex.FileBrowser
             {
                 IEnumIDList ienumidlist = (IEnumIDList)Marshal.GetTypedObjectForIUnknown(ptrEnum,
                                                 typeof(IEnumIDList));
+                Marshal.Release(ptrEnum);
                 IntPtr item;
                 int iItemReturned;
                 while (ienumidlist.Next(1, out item, out iItemReturned) == 0 && iItemReturned == 1)
@@ -353,6 +358,7 @@ namespace EvteNex.FileBrowser
             {
                 IEnumIDList ienumidlist = (IEnumIDList)Marshal.GetTypedObjectForIUnknown(ptrEnum,
                                                 typeof(IEnumIDList));
+                Marshal.Release(ptrEnum);
                 IntPtr item;
                 int iItemReturned;
                 while (ienumidlist.Next(1, out item, out iItemReturned) == 0 && iItemReturned == 1)
@@ -395,6 +401,7 @@ namespace EvteNex.FileBrowser
                 lblMsg.Text = " Has No Items";
 
             lvFile.EndUpdate();
+            Marshal.ReleaseComObject(ishellParentFolder);
             if (lvFile.Items.Count > iStart)
             {
                 lblStatus.Text = " Fetching icon ...";
@@ -433,7 +440,8 @@ namespace EvteNex.FileBrowser
                         {
                             try
                             {
-                                lvFile.Items[idx].ImageIndex = imgidx;
+                                if ((String)lvFile.Items[idx].Tag == path)
+                                    lvFile.Items[idx].ImageIndex = imgidx;
                             }
                             catch (Exception)
                             {
