@@ -70,19 +70,23 @@ namespace GLToolbar.Tests
         public void IagPathNamesFromLabelsAndFiltersZeroReadings()
         {
             ResetHWMData();
-            string board = "device|\\\\.\\AdvLmDev\nsensor|1|VCORE|112\nsensor|1|+12V|1208\nsensor|4|CPU|452\nsensor|4|System|0\n";
+            string board = "device|\\\\.\\AdvLmDev\nsensor|1|VCORE|112\nsensor|1|+12V|1208\nsensor|4|CPU|452\nsensor|4|System|0\n" +
+                           "sensor|1|+3.3V|331\nsensor|1|+5V|502\nsensor|1|VBAT|305\nsensor|1|DC|1900\nsensor|4|Board|401\n";
             PanelPc.Use(board);
             new HWMData(new ECHelper());
-            Assert.Equal(new[] { 2, 2 }, new[] { HWMData.VaildVoltCount, HWMData.VaildTempCount });
+            Assert.Equal(new[] { 6, 3 }, new[] { HWMData.VaildVoltCount, HWMData.VaildTempCount });
             AssertItem(HWMData.VoltageItems[0], "VCORE", 1.12, 1.12, 1.12);
+            AssertItem(HWMData.VoltageItems[5], "DC", 19, 19, 19);
             AssertItem(HWMData.TemperatureItems[0], "CPU", 45.2, 45.2, 45.2);
-            Assert.Null(HWMData.TemperatureItems[1]);
+            Assert.False(HWMData.TemperatureItems[1].Initialed);
+            AssertItem(HWMData.TemperatureItems[2], "Board", 40.1, 40.1, 40.1);
 
-            PanelPc.Use(board.Replace("|112", "|0").Replace("|452", "|468"));
+            PanelPc.Use(board.Replace("|112", "|0").Replace("|452", "|468").Replace("System|0", "System|390"));
             HWMData.GetVoltageValue();
             HWMData.GetTemperatureValue();
             AssertItem(HWMData.VoltageItems[0], "VCORE", 1.12, 1.12, 1.12);
             AssertItem(HWMData.TemperatureItems[0], "CPU", 46.8, 45.2, 46.8);
+            AssertItem(HWMData.TemperatureItems[1], "System", 39, 39, 39);
         }
 
         [Fact]

@@ -61,12 +61,16 @@ namespace GLToolbar.Tests
             Assert.True(PortFound("14E1", "6000"));
             Assert.False(PortFound("14E1", "6001"));
             Assert.False(PortFound("04D8", ""));
+            PanelPc.Use(PanelPc.Default.Replace("|USB Keyboard (VID_046D&PID_C31C)|", "||"));
+            Assert.False(PortFound("14E1", "6001"));
         }
 
         [Fact]
         public void PenMountModelIsTheDeviceDescription()
         {
             PanelPc.Use(PanelPc.Default);
+            Assert.Equal((int)HMI.Enums.PMOUNT_TYPE.PMOUNT_6000_USB, PenMountModel());
+            PanelPc.Use(PanelPc.Default.Replace("|USB Keyboard|", "||"));
             Assert.Equal((int)HMI.Enums.PMOUNT_TYPE.PMOUNT_6000_USB, PenMountModel());
             PanelPc.Use(PanelPc.Default.Replace("usb|USB\\VID_14E1", "#"));
             Assert.Equal(-1, PenMountModel());
@@ -132,7 +136,8 @@ namespace GLToolbar.Tests
             {
                 new[] { Disk, "Disk: WDCWD3200AAJS-00L7A0|41 °C" },
                 new[] { @"SCSI\Disk&Ven_WD&Prod_WD20EFRX-68AX9N0\4&1c8d0a4&0&000000_0", "Disk: WDWD20EFRX-68AX9N0|41 °C" },
-                new[] { @"SCSI\Disk&Ven_iSSD&Prod_SATA_SSD\4&1c8d0a4&0&000100_0", "SSD: iSSDSATA_SSD|41 °C" }
+                new[] { @"SCSI\Disk&Ven_iSSD&Prod_SATA_SSD\4&1c8d0a4&0&000100_0", "SSD: iSSDSATA_SSD|41 °C" },
+                new[] { @"IDE\DiskST500LM012\4&2a1b3c&0&1_0", "Disk: ST500LM012|41 °C" }
             };
             foreach (string[] disk in disks)
             {
@@ -144,7 +149,27 @@ namespace GLToolbar.Tests
                     Assert.Equal(new[] { disk[1] }, Items(dialog));
                 }
             }
+            PanelPc.Use("disk|" + Disk + "|41\ndisk|" + disks[1][0] + "|39\n");
+            using (SelfDiagDialog dialog = new SelfDiagDialog(true))
+            {
+                dialog.GetHDDDriveTemp();
+                Assert.Equal(new[] { disks[0][1], "Disk: WDWD20EFRX-68AX9N0|39 °C" }, Items(dialog));
+            }
             model.SetValue(null, null);
+        }
+
+        [Fact]
+        public void SusiPathShowsEachBoardValueAndTheBootCount()
+        {
+            PanelPc.Use(PanelPc.Default.Replace("device|\\\\.\\AdvLmDev", "#").Replace("eapi|0x21008", "#"));
+            using (SelfDiagDialog dialog = ShowAsProgram())
+            {
+                Tick(dialog);
+                string[] items = Items(dialog);
+                Assert.Equal(new[] { "Voltage", "CPU Core|1.12 V", "3.3V|3.312 V", "CMOS Battery|0.305 V", "5V|5.02 V", "5VSB|5.04 V", "12V|12.08 V" },
+                             items.SkipWhile(item => item != "Voltage").Take(7));
+                Assert.Equal(new[] { "Other", "Boot Count|1234 times" }, items.Skip(items.Length - 2));
+            }
         }
 
         [Fact]

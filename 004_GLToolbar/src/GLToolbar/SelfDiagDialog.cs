@@ -37,7 +37,7 @@ namespace HMI
                 {
                     if (iManager.Library.SUSI_EC_BOARD.EApiBoardGetValue(BootCounterItemId, ref dwBoardBootCounter) == 0)
                     {
-                        // board doesn't support counter function, do nothing..
+                        powerOnCount = dwBoardBootCounter;   // the board's boot counter
                     }
                 }
                 else
@@ -136,7 +136,7 @@ namespace HMI
 
             if (HWMData.VaildTempCount > 0)
                 AddItmeAsVirtualGroupHeader("Temperature");
-            for (int i = 0; i < HWMData.VaildTempCount; i++)
+            for (int i = 0; i < HWMData.TemperatureItems.Length; i++)
             {
                 UpdateItmeToList(HWMData.TemperatureItems[i]);
             }
@@ -146,7 +146,7 @@ namespace HMI
             if (HWMData.VaildVoltCount > 0)
                 AddItmeAsVirtualGroupHeader("Voltage");
 
-            for (int i = 0; i < HWMData.VaildVoltCount; i++)
+            for (int i = 0; i < HWMData.VoltageItems.Length; i++)
             {
                 UpdateItmeToList(HWMData.VoltageItems[i]);
             }
@@ -174,6 +174,7 @@ namespace HMI
 
                 foreach (ManagementObject wmiDevice in searcher.Get())
                 {
+                    sHDDModel = null;
                     Byte[] SmartData = (Byte[])wmiDevice.GetPropertyValue("VendorSpecific");
 
                     if (SmartData.Length != 0)
@@ -192,6 +193,7 @@ namespace HMI
                                     string instanceName = wmiDevice["InstanceName"].ToString(); // InstanceName:IDE\DiskWDCWD3200AAJS-00L7A0_____________________19.06A19____________\0&325ce58f&0&0_0
 
                                     int length = instanceName.IndexOf("__");
+                                    if (length < 0) length = instanceName.LastIndexOf('\\');
                                     bool isSCSI = instanceName.IndexOf("SCSI") < 0;
 
                                     string IDEDiskLength = "IDE\\Disk";
@@ -446,7 +448,7 @@ namespace HMI
         {
 
             // Temperature
-            for (int i = 0; i < HWMData.VaildTempCount; i++)
+            for (int i = 0; i < HWMData.TemperatureItems.Length; i++)
             {
                 UpdateItmeToList(HWMData.TemperatureItems[i]);
             }
@@ -454,7 +456,7 @@ namespace HMI
             GetHDDDriveTemp();
 
             // Voltage
-            for (int i = 0; i < HWMData.VaildVoltCount; i++)
+            for (int i = 0; i < HWMData.VoltageItems.Length; i++)
             {
                 UpdateItmeToList(HWMData.VoltageItems[i]);
             }

@@ -164,6 +164,7 @@ namespace HMI
 
     private void InitializeComponent()
     {
+      this.components = new System.ComponentModel.Container();
       this.fbMain = new EvteNex.FileBrowser.FileBrowser();
       this.lblTitle = new System.Windows.Forms.Label();
       this.btnClose = new EvteNex.ButtonEx.ButtonEx();
@@ -249,10 +250,10 @@ namespace HMI
       {
         h = Native.SetupDiGetClassDevs(0, DeviceGuid: GUID_PORT_CLASS, enumerator: IntPtr.Zero, Flags: DIGCF_PRESENT_AND_ALLINTERFACE);
 
-        IntPtr ptrBuf = Marshal.AllocHGlobal(2048);
-
         if (h.ToInt32() == -1)
           throw new System.Exception("No HID Device");
+
+        IntPtr ptrBuf = Marshal.AllocHGlobal(2048);
 
         Native.SP_DEVINFO_DATA did;
         did.cbSize = Marshal.SizeOf(typeof(Native.SP_DEVINFO_DATA));
@@ -279,11 +280,14 @@ namespace HMI
                 continue;
             }
           }
+          else
+            continue;
 
           IsExist = true;
           break;
         }
 
+        Marshal.FreeHGlobal(ptrBuf);
         Native.SetupDiDestroyDeviceInfoList(h);
 
         if (IsExist)
@@ -322,9 +326,13 @@ namespace HMI
           int Size = 0;
           int PropertyRegDataType = 0;
 
-          while (!Native.SetupDiGetDeviceRegistryProperty(h, ref did, SPDRP_DEVICEDESC, ref PropertyRegDataType, ptrBuf, 2048, ref Size))
-            ;
+          if (!Native.SetupDiGetDeviceRegistryProperty(h, ref did, SPDRP_DEVICEDESC, ref PropertyRegDataType, ptrBuf, 2048, ref Size))
+          {
+            Marshal.FreeHGlobal(ptrBuf);
+            continue;
+          }
           string sFriendlyName = Marshal.PtrToStringAuto(ptrBuf);
+          Marshal.FreeHGlobal(ptrBuf);
           PMountType = SwitchPMount(sFriendlyName);
 
           if (PMountType != -1)
@@ -593,6 +601,7 @@ namespace HMI
         {
           VoltageNameArray = p_ECHelper.GetVoltageNameArrary();
           VaildVoltCount = VoltageNameArray.Length;
+          VoltageItems = new HWMItemParameter[VaildVoltCount];
 
           if (VaildVoltCount > 0 && p_ECHelper.GetVoltageData(ref VT) == true)
           {
@@ -655,16 +664,17 @@ namespace HMI
         {
           TemperatureNameArrary = p_ECHelper.GetTemperatureNameArrary();
           VaildTempCount = TemperatureNameArrary.Length;
+          TemperatureItems = new HWMItemParameter[VaildTempCount];
           if (p_ECHelper.GetTemperatureData(ref TL) == true)
           {
             for (int i = 0; i < TemperatureNameArrary.Length; i++)
             {
+              TemperatureItems[i] = new HWMItemParameter();
+              TemperatureItems[i].Enable = true;
+              TemperatureItems[i].Name = TrimString(TemperatureNameArrary[i]);
+              TemperatureItems[i].Unit = "°C";
               if (TL.Temps[i] > 0)//Filter 0
               {
-                TemperatureItems[i] = new HWMItemParameter();
-                TemperatureItems[i].Enable = true;
-                TemperatureItems[i].Name = TrimString(TemperatureNameArrary[i]);
-                TemperatureItems[i].Unit = "°C";
                 double d = (double)TL.Temps[i] / 10;
                 SetItem(TemperatureItems[i], d);
               }
@@ -786,7 +796,7 @@ namespace HMI
               {
                 string strTemp = uiValue.ToString();
                 if (strTemp.Length <= 3)
-                  strValue = "0." + strTemp;
+                  strValue = "0." + strTemp.PadLeft(3, '0');
                 else
                   strValue = strTemp.Insert(strTemp.Length - 3, ".");
                 dValue = Convert.ToDouble(strValue, CultureInfo.InvariantCulture);
