@@ -131,7 +131,6 @@ namespace GLToolbar.Tests
         [Fact]
         public void HddTemperatureIsShownUnderTheDiskModel()
         {
-            FieldInfo model = typeof(SelfDiagDialog).GetField("sHDDModel", BindingFlags.NonPublic | BindingFlags.Static);
             string[][] disks =
             {
                 new[] { Disk, "Disk: WDCWD3200AAJS-00L7A0|41 °C" },
@@ -141,7 +140,6 @@ namespace GLToolbar.Tests
             };
             foreach (string[] disk in disks)
             {
-                model.SetValue(null, null);
                 PanelPc.Use("disk|" + disk[0] + "|41\n");
                 using (SelfDiagDialog dialog = new SelfDiagDialog(true))
                 {
@@ -155,7 +153,6 @@ namespace GLToolbar.Tests
                 dialog.GetHDDDriveTemp();
                 Assert.Equal(new[] { disks[0][1], "Disk: WDWD20EFRX-68AX9N0|39 °C" }, Items(dialog));
             }
-            model.SetValue(null, null);
         }
 
         [Fact]
