@@ -3,8 +3,8 @@
 # GLToolbar.exe and runs it under Mono with the arguments given (on Windows: GLToolbar.exe).
 set -e
 cd "$(dirname "$0")/.."
-out=004_GLToolbar/src/GLToolbar/bin/Debug/net48/
-dotnet build -nologo -v q 004_GLToolbar/src/GLToolbar/GLToolbar.csproj >&2
+out=src/GLToolbar/bin/Debug/net48/
+dotnet build -nologo -v q src/GLToolbar/GLToolbar.csproj >&2
 dotnet build -nologo -v q stubs/System.Management/System.Management.csproj -o "$out" >&2
 dotnet msbuild -nologo -v q stubs/stubs.targets -t:PanelPcStubs -p:OutDir="$PWD/$out" >&2
 exec mono "$out/GLToolbar.exe" "$@"
