@@ -2,15 +2,15 @@ namespace Advantech.Win32.Driver
 {
     internal class LMSCTL
     {
-        public static uint IOCTL_LMSENSOR_GET_TEMP = CTL_CODE(34, 0x900u, 0u, 2u);
+        public static uint IOCTL_LMSENSOR_GET_TEMP = CTL_CODE(FILE_DEVICE_UNKNOWN, 0x900u, METHOD_BUFFERED, FILE_WRITE_ACCESS);
 
-        public static uint IOCTL_LMSENSOR_GET_VOLT = CTL_CODE(34, 0x901u, 0u, 2u);
+        public static uint IOCTL_LMSENSOR_GET_VOLT = CTL_CODE(FILE_DEVICE_UNKNOWN, 0x901u, METHOD_BUFFERED, FILE_WRITE_ACCESS);
 
-        public static uint IOCTL_LMSENSOR_GET_CHIPINFO = CTL_CODE(34, 0x903u, 0u, 0u);
+        public static uint IOCTL_LMSENSOR_GET_CHIPINFO = CTL_CODE(FILE_DEVICE_UNKNOWN, 0x903u, METHOD_BUFFERED, FILE_ANY_ACCESS);
 
-        public static uint IOCTL_LMSENSOR_GET_LABELS = CTL_CODE(34, 0x920u, 0u, 0u);
+        public static uint IOCTL_LMSENSOR_GET_LABELS = CTL_CODE(FILE_DEVICE_UNKNOWN, 0x920u, METHOD_BUFFERED, FILE_ANY_ACCESS);
 
-        public static uint IOCTL_LMSENSOR_GET_VALUES = CTL_CODE(34, 0x921u, 0u, 0u);
+        public static uint IOCTL_LMSENSOR_GET_VALUES = CTL_CODE(FILE_DEVICE_UNKNOWN, 0x921u, METHOD_BUFFERED, FILE_ANY_ACCESS);
 
         private const uint METHOD_BUFFERED = 0u;
 
@@ -18,7 +18,7 @@ namespace Advantech.Win32.Driver
 
         private const uint FILE_WRITE_ACCESS = 2u;
 
-        private const uint FILE_DEVICE_UNKNOW = 34u;
+        private const uint FILE_DEVICE_UNKNOWN = 34u;
 
         private static uint CTL_CODE(uint DeviceType, uint Function, uint Method, uint Access)
         {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Advantech.Win32.Driver;
 
 namespace Advantech.Win32.Driver
 {
@@ -62,13 +61,13 @@ namespace Advantech.Win32.Driver
         public string[] GetLabels(uint resourceTypeId)
         {
             bool result = false;
-            if (base.handle != (IntPtr)(-1))
+            if (handle != (IntPtr)INVALID_HANDLE_VALUE)
             {
-                uint bytesReturned = 0u;
-                result = CommFunction.DeviceIoControl(base.handle, LMSCTL.IOCTL_LMSENSOR_GET_LABELS, ref resourceTypeId, (uint)Marshal.SizeOf(typeof(uint)), IntPtr.Zero, 0u, ref bytesReturned, IntPtr.Zero);
-                if (!result && Marshal.GetLastWin32Error() == 234L)
+                uint bytesReturned = 0;
+                result = DeviceIoControl(handle, LMSCTL.IOCTL_LMSENSOR_GET_LABELS, ref resourceTypeId, (uint)Marshal.SizeOf(typeof(uint)), IntPtr.Zero, 0, ref bytesReturned, IntPtr.Zero);
+                if (!result && Marshal.GetLastWin32Error() == ERROR_MORE_DATA)
                 {
-                    long num = bytesReturned / (uint)Marshal.SizeOf(typeof(HWMON_LABEL));
+                    long count = bytesReturned / (uint)Marshal.SizeOf(typeof(HWMON_LABEL));
 
                     IntPtr outPtr = Marshal.AllocHGlobal((int)bytesReturned);
 
@@ -78,19 +77,19 @@ namespace Advantech.Win32.Driver
                     }
                     try
                     {
-                        result = CommFunction.DeviceIoControl(base.handle, LMSCTL.IOCTL_LMSENSOR_GET_LABELS, ref resourceTypeId, (uint)Marshal.SizeOf(typeof(uint)), outPtr, bytesReturned, ref bytesReturned, IntPtr.Zero);
+                        result = DeviceIoControl(handle, LMSCTL.IOCTL_LMSENSOR_GET_LABELS, ref resourceTypeId, (uint)Marshal.SizeOf(typeof(uint)), outPtr, bytesReturned, ref bytesReturned, IntPtr.Zero);
                         if (result)
                         {
-                            string[] array = new string[num];
-                            long num2 = outPtr.ToInt64();
+                            string[] labels = new string[count];
+                            long labelAddress = outPtr.ToInt64();
 
-                            for (int i = 0; i < array.Length; i++)
+                            for (int i = 0; i < labels.Length; i++)
                             {
-                                IntPtr ptr = new IntPtr(num2);
-                                array[i] = Marshal.PtrToStringAuto(ptr);
-                                num2 += Marshal.SizeOf(typeof(HWMON_LABEL));
+                                IntPtr ptr = new IntPtr(labelAddress);
+                                labels[i] = Marshal.PtrToStringAuto(ptr);
+                                labelAddress += Marshal.SizeOf(typeof(HWMON_LABEL));
                             }
-                            return array;
+                            return labels;
                         }
                     }
                     finally
@@ -105,13 +104,13 @@ namespace Advantech.Win32.Driver
         public int[] GetValues(uint resourceTypeId)
         {
             bool result = false;
-            if (base.handle != (IntPtr)(-1))
+            if (handle != (IntPtr)INVALID_HANDLE_VALUE)
             {
-                uint bytesReturned = 0u;
-                result = CommFunction.DeviceIoControl(base.handle, LMSCTL.IOCTL_LMSENSOR_GET_VALUES, ref resourceTypeId, (uint)Marshal.SizeOf(typeof(uint)), IntPtr.Zero, 0u, ref bytesReturned, IntPtr.Zero);
-                if (!result && Marshal.GetLastWin32Error() == 234L)
+                uint bytesReturned = 0;
+                result = DeviceIoControl(handle, LMSCTL.IOCTL_LMSENSOR_GET_VALUES, ref resourceTypeId, (uint)Marshal.SizeOf(typeof(uint)), IntPtr.Zero, 0, ref bytesReturned, IntPtr.Zero);
+                if (!result && Marshal.GetLastWin32Error() == ERROR_MORE_DATA)
                 {
-                    long num = bytesReturned / (uint)Marshal.SizeOf(typeof(uint));
+                    long count = bytesReturned / (uint)Marshal.SizeOf(typeof(uint));
 
                     IntPtr outPtr = Marshal.AllocHGlobal((int)bytesReturned);
 
@@ -121,12 +120,12 @@ namespace Advantech.Win32.Driver
                     }
                     try
                     {
-                        result = CommFunction.DeviceIoControl(base.handle, LMSCTL.IOCTL_LMSENSOR_GET_VALUES, ref resourceTypeId, (uint)Marshal.SizeOf(typeof(uint)), outPtr, bytesReturned, ref bytesReturned, IntPtr.Zero);
+                        result = DeviceIoControl(handle, LMSCTL.IOCTL_LMSENSOR_GET_VALUES, ref resourceTypeId, (uint)Marshal.SizeOf(typeof(uint)), outPtr, bytesReturned, ref bytesReturned, IntPtr.Zero);
                         if (result)
                         {
-                            int[] array = new int[num];
-                            Marshal.Copy(outPtr, array, 0, array.Length);
-                            return array;
+                            int[] values = new int[count];
+                            Marshal.Copy(outPtr, values, 0, values.Length);
+                            return values;
                         }
                     }
                     finally
@@ -141,23 +140,23 @@ namespace Advantech.Win32.Driver
         public bool GetTemperature(ref TEMP_LIST temp)
         {
             bool result = false;
-            if (base.handle != (IntPtr)(-1))
+            if (handle != (IntPtr)INVALID_HANDLE_VALUE)
             {
-                uint num = 0u;
-                IntPtr inPtr = Marshal.AllocHGlobal(Marshal.SizeOf(temp));
-                if (inPtr.Equals(null))
+                uint bytesReturned = 0;
+                IntPtr outPtr = Marshal.AllocHGlobal(Marshal.SizeOf(temp));
+                if (outPtr.Equals(null))
                 {
                     return false;
                 }
-                Marshal.StructureToPtr(temp, inPtr, false);
+                Marshal.StructureToPtr(temp, outPtr, false);
                 try
                 {
-                    result = CommFunction.DeviceIoControl(base.handle, LMSCTL.IOCTL_LMSENSOR_GET_TEMP, IntPtr.Zero, 0u, inPtr, (uint)Marshal.SizeOf(temp), ref num, IntPtr.Zero);
-                    temp = (TEMP_LIST)Marshal.PtrToStructure(inPtr, typeof(TEMP_LIST));
+                    result = DeviceIoControl(handle, LMSCTL.IOCTL_LMSENSOR_GET_TEMP, IntPtr.Zero, 0, outPtr, (uint)Marshal.SizeOf(temp), ref bytesReturned, IntPtr.Zero);
+                    temp = (TEMP_LIST)Marshal.PtrToStructure(outPtr, typeof(TEMP_LIST));
                 }
                 finally
                 {
-                    Marshal.FreeHGlobal(inPtr);
+                    Marshal.FreeHGlobal(outPtr);
                 }
             }
             if (!result)
@@ -170,23 +169,23 @@ namespace Advantech.Win32.Driver
         public bool GetVoltage(ref VOLT_LIST volt)
         {
             bool result = false;
-            if (base.handle != (IntPtr)(-1))
+            if (handle != (IntPtr)INVALID_HANDLE_VALUE)
             {
-                uint num = 0u;
-                IntPtr inPtr = Marshal.AllocHGlobal(Marshal.SizeOf(volt));
-                if (inPtr.Equals(null))
+                uint bytesReturned = 0;
+                IntPtr outPtr = Marshal.AllocHGlobal(Marshal.SizeOf(volt));
+                if (outPtr.Equals(null))
                 {
                     return false;
                 }
-                Marshal.StructureToPtr(volt, inPtr, false);
+                Marshal.StructureToPtr(volt, outPtr, false);
                 try
                 {
-                    result = CommFunction.DeviceIoControl(base.handle, LMSCTL.IOCTL_LMSENSOR_GET_VOLT, IntPtr.Zero, 0u, inPtr, (uint)Marshal.SizeOf(volt), ref num, IntPtr.Zero);
-                    volt = (VOLT_LIST)Marshal.PtrToStructure(inPtr, typeof(VOLT_LIST));
+                    result = DeviceIoControl(handle, LMSCTL.IOCTL_LMSENSOR_GET_VOLT, IntPtr.Zero, 0, outPtr, (uint)Marshal.SizeOf(volt), ref bytesReturned, IntPtr.Zero);
+                    volt = (VOLT_LIST)Marshal.PtrToStructure(outPtr, typeof(VOLT_LIST));
                 }
                 finally
                 {
-                    Marshal.FreeHGlobal(inPtr);
+                    Marshal.FreeHGlobal(outPtr);
                 }
                 if (!result)
                 {
@@ -210,14 +209,14 @@ namespace Advantech.Win32.Driver
             {
                 
 
-                if (bytes[count] == Convert.ToByte(0))
+                if (bytes[count] == 0)
                 {
           
-                    if (count + 2 >= bytes.Length || bytes[count + 2] == Convert.ToByte(0))
+                    if (count + 2 >= bytes.Length || bytes[count + 2] == 0)
                     {
                         break;
                     }
-                    bytes[count] = Convert.ToByte('/');
+                    bytes[count] = (byte)'/';
                 }
             }
  
@@ -226,28 +225,27 @@ namespace Advantech.Win32.Driver
         public bool GetChipInfo(ref HWMON_CHIP_INFO Info)
         {
             bool result = false;
-            if (base.handle != (IntPtr)(-1))
+            if (handle != (IntPtr)INVALID_HANDLE_VALUE)
             {
-                uint num = 0u;
+                uint bytesReturned = 0;
                 _HWMON_CHIP_INFO info = new _HWMON_CHIP_INFO();
-                var Field_Size = Marshal.SizeOf(info);
-                IntPtr inPtr = Marshal.AllocHGlobal(Field_Size);
-                if (inPtr.Equals(null))
+                IntPtr outPtr = Marshal.AllocHGlobal(Marshal.SizeOf(info));
+                if (outPtr.Equals(null))
                 {
                     return false;
                 }
-                Marshal.StructureToPtr(info, inPtr, false);
+                Marshal.StructureToPtr(info, outPtr, false);
                 try
                 {
-                    result = CommFunction.DeviceIoControl(base.handle, LMSCTL.IOCTL_LMSENSOR_GET_CHIPINFO, IntPtr.Zero, 0u, inPtr, (uint)Marshal.SizeOf(info), ref num, IntPtr.Zero);
-                    info = (_HWMON_CHIP_INFO)Marshal.PtrToStructure(inPtr, typeof(_HWMON_CHIP_INFO));
+                    result = DeviceIoControl(handle, LMSCTL.IOCTL_LMSENSOR_GET_CHIPINFO, IntPtr.Zero, 0, outPtr, (uint)Marshal.SizeOf(info), ref bytesReturned, IntPtr.Zero);
+                    info = (_HWMON_CHIP_INFO)Marshal.PtrToStructure(outPtr, typeof(_HWMON_CHIP_INFO));
                     Info.ChipDesc = info.ChipDesc;
                     Info.VoltageList = GetVoltInfoString(info.VoltageList);
 
                 }
                 finally
                 {
-                    Marshal.FreeHGlobal(inPtr);
+                    Marshal.FreeHGlobal(outPtr);
                 }
             }
             return result;
