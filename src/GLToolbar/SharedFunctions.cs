@@ -242,13 +242,12 @@ namespace HMI
     {
       IntPtr h;
       bool IsExist = false;
-      string GUID_PORT_CLASS = deviceType;
-      uint DIGCF_PRESENT_AND_ALLINTERFACE = 0x00000006;
+      uint DIGCF_PRESENT_AND_ALLCLASSES = 0x00000006;
       uint SPDRP_FRIENDLYNAME = 0x00000001;
 
       try
       {
-        h = Native.SetupDiGetClassDevs(0, DeviceGuid: GUID_PORT_CLASS, enumerator: IntPtr.Zero, Flags: DIGCF_PRESENT_AND_ALLINTERFACE);
+        h = Native.SetupDiGetClassDevs(0, Enumerator: deviceType, hwndParent: IntPtr.Zero, Flags: DIGCF_PRESENT_AND_ALLCLASSES);
 
         if (h.ToInt32() == -1)
           throw new System.Exception("No HID Device");
@@ -309,9 +308,9 @@ namespace HMI
         IntPtr h;
         int MemberIndex;
         int PMountType = -1;
-        uint DIGCF_PRESENT_AND_ALLINTERFACE = 0x00000006;
+        uint DIGCF_PRESENT_AND_ALLCLASSES = 0x00000006;
         uint SPDRP_DEVICEDESC = 0x00000000;
-        h = Native.SetupDiGetClassDevs(0, DeviceGuid: "USB", enumerator: IntPtr.Zero, Flags: DIGCF_PRESENT_AND_ALLINTERFACE);
+        h = Native.SetupDiGetClassDevs(0, Enumerator: "USB", hwndParent: IntPtr.Zero, Flags: DIGCF_PRESENT_AND_ALLCLASSES);
 
         if (h.ToInt32() == -1)
           return -2;
@@ -331,9 +330,9 @@ namespace HMI
             Marshal.FreeHGlobal(ptrBuf);
             continue;
           }
-          string sFriendlyName = Marshal.PtrToStringAuto(ptrBuf);
+          string sDeviceDesc = Marshal.PtrToStringAuto(ptrBuf);
           Marshal.FreeHGlobal(ptrBuf);
-          PMountType = SwitchPMount(sFriendlyName);
+          PMountType = SwitchPMount(sDeviceDesc);
 
           if (PMountType != -1)
           {

@@ -38,7 +38,7 @@ namespace HMI.USBLib
         static List<Node> ReadTree()
         {
             List<Node> tree = new List<Node>();
-            IntPtr h = Native.SetupDiGetClassDevs(0, DeviceGuid: "USB", enumerator: IntPtr.Zero, Flags: DIGCF_PRESENT_AND_ALLCLASSES);
+            IntPtr h = Native.SetupDiGetClassDevs(0, Enumerator: "USB", hwndParent: IntPtr.Zero, Flags: DIGCF_PRESENT_AND_ALLCLASSES);
             if (h == (IntPtr)(-1))
                 return tree;
 
