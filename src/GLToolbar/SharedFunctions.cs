@@ -542,10 +542,10 @@ namespace HMI
       }
       else
       {
-        VoltageItems = new HWMItemParameter[12];
-        TemperatureItems = new HWMItemParameter[3];
-        FanItems = new HWMItemParameter[3];
-        OtherItems = new HWMItemParameter[2];
+        VoltageItems = new HWMItemParameter[(int)iManager.Library.SUSI_EC_HW_MONITOR.VoltList.VCount];
+        TemperatureItems = new HWMItemParameter[(int)iManager.Library.SUSI_EC_HW_MONITOR.TempList.TCount];
+        FanItems = new HWMItemParameter[(int)iManager.Library.SUSI_EC_HW_MONITOR.FanList.FCount];
+        OtherItems = new HWMItemParameter[(int)iManager.Library.SUSI_EC_HW_MONITOR.OtherList.OCount];
       }
       LoadInitValue();
     }
@@ -624,7 +624,7 @@ namespace HMI
           uint m_uiCode = 0;
           uint m_uiCaps = 0;
 
-          for (uint i = 0; i < 12; i++)
+          for (uint i = 0; i < (uint)iManager.Library.SUSI_EC_HW_MONITOR.VoltList.VCount; i++)
           {
             VoltageItems[i] = new HWMItemParameter();
             m_uiCode = 0x21004u + i * 4;
@@ -688,7 +688,7 @@ namespace HMI
           uint m_uiCode = 0;
           uint m_uiCaps = 0;
 
-          for (uint i = 0; i < 3; i++)
+          for (uint i = 0; i < (uint)iManager.Library.SUSI_EC_HW_MONITOR.TempList.TCount; i++)
           {
             TemperatureItems[i] = new HWMItemParameter();
             m_uiCode = 0x20000u + i;
@@ -723,7 +723,7 @@ namespace HMI
       uint uiValue = 0;
       double dValue = 0;
 
-      for (int i = 0; i < 3; i++)
+      for (int i = 0; i < (int)iManager.Library.SUSI_EC_HW_MONITOR.FanList.FCount; i++)
       {
         if (FanItems[i].Enable == true)
         {
@@ -752,7 +752,7 @@ namespace HMI
         {
           dCurrent = uiValue;
           dCurrent = dCurrent / 1000;
-          GetItem(VoltageItems[6], ref dVolt);
+          GetItem(VoltageItems[(int)iManager.Library.SUSI_EC_HW_MONITOR.VoltList.V120], ref dVolt);
           dPower = (uint)(dCurrent * dVolt * 100) / 100.0;
 
           SetItem(OtherItems[0], dCurrent);
@@ -787,7 +787,7 @@ namespace HMI
 
         try
         {
-          for (int i = 0; i < 12; i++)
+          for (int i = 0; i < (int)iManager.Library.SUSI_EC_HW_MONITOR.VoltList.VCount; i++)
           {
             if (VoltageItems[i].Enable == true)
             {
@@ -835,7 +835,7 @@ namespace HMI
         double dValue = 0;
         try
         {
-          for (int i = 0; i < 3; i++)
+          for (int i = 0; i < (int)iManager.Library.SUSI_EC_HW_MONITOR.TempList.TCount; i++)
           {
             if (TemperatureItems[i].Enable == true)
             {
@@ -861,7 +861,7 @@ namespace HMI
         uint m_uiCode = 0;
         uint m_uiCaps = 0;
 
-        for (uint i = 0; i < 3; i++)
+        for (uint i = 0; i < (uint)iManager.Library.SUSI_EC_HW_MONITOR.FanList.FCount; i++)
         {
           FanItems[i] = new HWMItemParameter();
           m_uiCode = 0x22000u + i;
