@@ -192,14 +192,14 @@ namespace HMI
                                 {
                                     string instanceName = wmiDevice["InstanceName"].ToString(); // InstanceName:IDE\DiskWDCWD3200AAJS-00L7A0_____________________19.06A19____________\0&325ce58f&0&0_0
 
-                                    int length = instanceName.IndexOf("__");
-                                    if (length < 0) length = instanceName.LastIndexOf('\\');
-                                    bool isSCSI = instanceName.IndexOf("SCSI") < 0;
+                                    int modelEnd = instanceName.IndexOf("__");
+                                    if (modelEnd < 0) modelEnd = instanceName.LastIndexOf('\\');
+                                    bool isIDE = instanceName.IndexOf("SCSI") < 0;
 
-                                    string IDEDiskLength = "IDE\\Disk";
-                                    if (isSCSI)
+                                    string IDEDiskPrefix = "IDE\\Disk";
+                                    if (isIDE)
                                     {
-                                        sHDDModel = "Disk: " + instanceName.Substring(IDEDiskLength.Length, length - IDEDiskLength.Length);
+                                        sHDDModel = "Disk: " + instanceName.Substring(IDEDiskPrefix.Length, modelEnd - IDEDiskPrefix.Length);
                                     }
                                     else
                                     {
