@@ -26,7 +26,6 @@ namespace HMI
         /// <returns></returns>
         public static bool InitFont()
         {
-            String regPath = Application.StartupPath;
             UseFont = false;
             disposed = true;
             if (FontCollects != null)
@@ -36,7 +35,7 @@ namespace HMI
             {
                 FontCollects = new PrivateFontCollection();
                 disposed = false;
-                FontCollects.AddFontFile(regPath + "\\font\\Segoe UI Semibold.ttf");
+                FontCollects.AddFontFile(Application.StartupPath + "\\font\\Segoe UI Semibold.ttf");
                 UseFont = true;
                 return true;
             }
@@ -52,8 +51,7 @@ namespace HMI
         /// <returns></returns>
         public static Font SetFont(float emSize)
         {
-            Font f = new Font(FontCollects.Families[0].Name, emSize, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));    
-            return f;
+            return new Font(FontCollects.Families[0].Name, emSize, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
         }
         public static Image ScaleByPercent(Image imgPhoto, float percent)
         {

@@ -37,7 +37,7 @@ namespace HMI
 
       if (btnClose.Width != btnClose.Image.Width)
       {
-        float w = (float)(btnClose.Width * 100 / btnClose.Image.Width);
+        float w = btnClose.Width * 100 / btnClose.Image.Width;
         btnClose.Image = Class_Component.ScaleByPercent(btnClose.Image, w);
         bResized = true;
       }
@@ -51,7 +51,7 @@ namespace HMI
 
       if (btnClose.Width != btnClose.Image.Width)
       {
-        float w = (float)(btnClose.Width * 100 / btnClose.Image.Width);
+        float w = btnClose.Width * 100 / btnClose.Image.Width;
         btnClose.Image = Class_Component.ScaleByPercent(btnClose.Image, w);
         bResized = true;
       }
